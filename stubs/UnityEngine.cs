@@ -47,6 +47,7 @@ public class GameObject : Object {
 	}
 
 	public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+
 	public void SetActive(bool value) {
 		if (value && !activeSelf) components.ForEach(Enable);
 		activeSelf = value;
@@ -118,6 +119,7 @@ public class Camera : Behaviour {
 	public float orthographicSize = 5, fieldOfView = 60;
 
 	public Camera() => main = this;
+
 	public Vector3 ViewportToWorldPoint(Vector3 v) {
 		var half = orthographic ? orthographicSize : v.z * MathF.Tan(fieldOfView * MathF.PI / 360);
 		return transform.position + new Vector3((2 * v.x - 1) * half * Screen.width / Screen.height, -v.z, (2 * v.y - 1) * half);
