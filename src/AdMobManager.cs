@@ -103,6 +103,8 @@ public class AdMobManager : MonoBehaviour {
 	public void HandleInterstialFailedToLoad(object sender, AdFailedToLoadEventArgs args) {
 
 		Debug.Log("Interstitial Failed to load: " + args.Message);
+		interstitialAd.Destroy();
+		interstitialAd = null;
 		
 		if(isLoading) StartCoroutine("BufferInterstialAd");
 	}

@@ -28,6 +28,7 @@ public class AppListLoader : MonoBehaviour {
 		if(listElement.Count > 0)
 		{
 			for(int i = 0; i < listElement.Count; i++) Destroy(listElement[i]);
+			listElement.Clear();
 		}
 		
 		noDataFoundTag.SetActive(false);
@@ -38,7 +39,7 @@ public class AppListLoader : MonoBehaviour {
 	void Update () {
 		if(isLoading) {
 			Debug.Log("loader rotating");
-			loader.Rotate(Vector3.forward, -30 * Time.deltaTime / Time.deltaTime, Space.World);
+			loader.Rotate(Vector3.forward, -30 * Time.deltaTime, Space.World);
 		}
 	}
 
@@ -62,7 +63,8 @@ public class AppListLoader : MonoBehaviour {
 		Hashtable hash = jsonWWW.text.hashtableFromJson();
 
 		if(jsonWWW.text == string.Empty){
-			
+			noDataFoundTag.SetActive(true);
+			appListGrid.SetActive(false);
 		}else{
 			ArrayList dataList = jsonWWW.text.hashtableFromJson()["data"] as ArrayList;
 			

@@ -25,6 +25,7 @@ public class ButtonList : MonoBehaviour {
 		
 		WWW textureLoad = new WWW(imageURL);
 		yield return textureLoad;
+		if(textureLoad.error != null) yield break;
 	
 		Texture2D imageTexture = textureLoad.texture;
 		image.sprite = Sprite.Create(imageTexture, new Rect(0, 0, imageTexture.width, imageTexture.height), PIVOT_POINT);
